@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace AIBehaviorExamples
+{
+	public class ProjectileCollider : MonoBehaviour 
+	{
+	}
+}

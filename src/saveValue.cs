@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class saveValue : MonoBehaviour {
+
+	public float value;
+}
