@@ -1,5 +1,4 @@
 using AIBehavior;
-using AIBehaviorExamples;
 using UnityEngine;
 using Xunit;
 
@@ -7,13 +6,19 @@ using Xunit;
 
 public class GameTests
 {
+	Level level;
+
+	public GameTests ()
+	{
+		Scene.Clear ();
+		level = new Level ();
+	}
+
 	[Fact]
 	public void MeleeAttackCostsThePlayerTheDamage ()
 	{
-		Scene.Clear ();
-		GameObject player = new GameObject ("Player");
-		PlayerHealth health = player.AddComponent<PlayerHealth> ();
-		new GameObject ("Enemy").AddComponent<ExampleAttackComponent> ().MeleeAttack (new AttackData { target = player.transform, damage = 10 });
-		Assert.Equal (90, health.health);
+		Scene.Frame ();
+		level.attack.MeleeAttack (new AttackData { target = level.player.transform, damage = 10 });
+		Assert.Equal (90, level.health.health);
 	}
 }
