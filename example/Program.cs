@@ -9,7 +9,7 @@ using UnityEngine.Advertisements;
 
 public class Level
 {
-	public GameObject camera, player, enemy, skill;
+	public GameObject player, enemy, skill;
 	public PlayerHealth health;
 	public nguiskript ui;
 	public AIBehaviors fsm;
@@ -18,7 +18,7 @@ public class Level
 	internal UnityAdsPlay ads;
 
 	// prefabs are inactive objects
-	public static GameObject Make (string name, string tag, float x, float z, bool active = true)
+	public static GameObject Make (string name, float x = 0, float z = 0, bool active = true, string tag = "Untagged")
 	{
 		GameObject o = new GameObject (name) { tag = tag };
 		o.transform.position = new Vector3 (x, 1, z);
@@ -28,46 +28,46 @@ public class Level
 
 	public Level ()
 	{
-		Make ("HUD", "Untagged", 0, 0).AddComponent<HUDRoot> ();
-		camera = Make ("Camera", Tags.playerCamera, 0, -10);
+		Make ("HUD").AddComponent<HUDRoot> ();
+		GameObject camera = Make ("Camera", 0, -10, true, Tags.playerCamera);
 		camera.AddComponent<Camera> ();
 		camera.AddComponent<Shooter> ();
-		player = Make ("Player", Tags.player, 3, -3);
+		player = Make ("Player", 3, -3, true, Tags.player);
 		health = player.AddComponent<PlayerHealth> ();
 		ui = player.AddComponent<nguiskript> ();
 		player.AddComponent<SphereCollider> ();
 
-		enemy = Make ("Minion", Tags.enemy, 0, 0);
+		enemy = Make ("Minion", 0, 0, true, Tags.enemy);
 		enemy.AddComponent<CapsuleCollider> ();
 		fsm = enemy.AddComponent<AIBehaviors> ();
 		gotHit = enemy.AddComponent<ExampleGotHitComponent> ();
-		gotHit.prefab = Make ("HealthBar", "Untagged", 0, 0, false);
+		gotHit.prefab = Make ("HealthBar", 0, 0, false);
 		gotHit.prefab.AddComponent<HUDText> ();
 		gotHit.prefab.AddComponent<saveValue> ();
-		gotHit.prefab.AddComponent<UISlider> ();
+		gotHit.prefab.AddComponent<UISlider> ().value = 1;
 		gotHit.target = enemy.transform;
-		gotHit.coins = Make ("Coins", "Untagged", 0, 0, false);
+		gotHit.coins = Make ("Coins", 0, 0, false);
 		gotHit.golem = new GameObject[2];
-		gotHit.zapniPrefabb = Make ("Spawner", "Untagged", 0, 0).AddComponent<zapniPrefab> ();
+		gotHit.zapniPrefabb = Make ("Spawner").AddComponent<zapniPrefab> ();
 		gotHit.zapniPrefabb.prefab = enemy;
 
 		attack = enemy.AddComponent<ExampleAttackComponent> ();
-		attack.particle = Make ("Sparks", "Untagged", 0, 0, false);
-		attack.projectilePrefab = Make ("Fireball", "Untagged", 0, 0, false);
+		attack.particle = Make ("Sparks", 0, 0, false);
+		attack.projectilePrefab = Make ("Fireball", 0, 0, false);
 		attack.projectilePrefab.AddComponent<Rigidbody> ();
 		attack.projectilePrefab.AddComponent<SphereCollider> ().isTrigger = true;
 		ExampleProjectile projectile = attack.projectilePrefab.AddComponent<ExampleProjectile> ();
 		projectile.damage = 15;
-		projectile.BloodPrefab = Make ("Blood", "Untagged", 0, 0, false);
-		projectile.explosionPrefab = Make ("Explosion", "Untagged", 0, 0, false);
-		attack.launchPointWeapon = Make ("LaunchPoint", "Untagged", 1.5f, 0).transform;
+		projectile.BloodPrefab = Make ("Blood", 0, 0, false);
+		projectile.explosionPrefab = Make ("Explosion", 0, 0, false);
+		attack.launchPointWeapon = Make ("LaunchPoint", 1.5f, 0).transform;
 
-		skill = Make ("Skill", "Untagged", -5, 0);
+		skill = Make ("Skill", -5, 0);
 		skill.AddComponent<Rigidbody> ().velocity = new Vector3 (10, 0, 0);
 		SkillEffect effect = skill.AddComponent<SkillEffect> ();
 		effect.radius = 0.5f;
-		effect.skillEffectPrefab = Make ("Burst", "Untagged", 0, 0, false);
-		ads = Make ("Ads", "Untagged", 0, 0).AddComponent<UnityAdsPlay> ();
+		effect.skillEffectPrefab = Make ("Burst", 0, 0, false);
+		ads = Make ("Ads").AddComponent<UnityAdsPlay> ();
 	}
 
 	public static void Run (float seconds)
@@ -79,7 +79,7 @@ public class Level
 	// a weapon of that tag, a trigger on a Rigidbody, touches the enemy for one frame
 	public void Strike (string tag)
 	{
-		GameObject weapon = Make ("Weapon", tag, 0, 0);
+		GameObject weapon = Make ("Weapon", 0, 0, true, tag);
 		weapon.transform.position = enemy.transform.position;
 		weapon.AddComponent<Rigidbody> ();
 		weapon.AddComponent<SphereCollider> ().isTrigger = true;

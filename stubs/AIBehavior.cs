@@ -10,10 +10,7 @@ namespace AIBehavior
 		public override string ToString () => name;
 	}
 
-	public class DefendState : BaseState
-	{
-		public DefendState () : base ("Defend") { }
-	}
+	public class DefendState { }
 
 	public class AttackData
 	{

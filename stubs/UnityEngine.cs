@@ -29,8 +29,7 @@ namespace UnityEngine
 	public struct Quaternion
 	{
 		public float x, y, z, w;
-		public Quaternion (float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-		public static Quaternion identity => new Quaternion (0, 0, 0, 1);
+		public static Quaternion identity => new Quaternion { w = 1 };
 		public static Vector3 operator * (Quaternion q, Vector3 v)
 		{
 			Vector3 u = new Vector3 (q.x, q.y, q.z), t = Cross (u, v) * 2;
@@ -157,9 +156,9 @@ namespace UnityEngine
 		public Quaternion rotation = Quaternion.identity;
 		public void LookAt (Transform target)
 		{
-			// the shortest turn of forward onto the target, by the half-way vector; straight behind, a half turn about y
+			// the shortest turn of forward onto the target; straight behind, a half turn
 			Vector3 d = (target.position - position).normalized, h = (Vector3.forward + d).normalized;
-			rotation = d.z < -0.9999f ? new Quaternion (0, 1, 0, 0) : new Quaternion (-h.y, h.x, 0, h.z);
+			rotation = d.z < -0.9999f ? new Quaternion { y = 1 } : new Quaternion { x = -h.y, y = h.x, w = h.z };
 		}
 	}
 
