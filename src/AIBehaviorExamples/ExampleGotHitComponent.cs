@@ -150,20 +150,19 @@ namespace AIBehaviorExamples
 				Invoke ("deadCheck",1f);
 			}
 
+			//update damage
+			// This can also be broken up and assigned per 
+			if(col.GetComponent<ProjectileCollider>() != null)
+			{
+				fsm.GotHit(projectileDamage);
+			}
+
 			//update HUD,
 			mText.GetComponent<saveValue> ().value = fsm.health / maxHealth;
 			// Once the enemy is Dead the slider is left alone, so the zero set on death stays.
 			if(fsm.currentState.ToString() != "Dead" && mText.GetComponentInChildren<UISlider>() != null)
 			mText.GetComponentInChildren<UISlider>().value = (fsm.health/maxHealth);
-			
-			//update damage
-			// This can also be broken up and assigned per 
-			if(col.GetComponent<ProjectileCollider>() != null)
-			{
-				// Projectile damage is applied after the HUD update, so the bar only shows it on
-				// the next trigger.
-				fsm.GotHit(projectileDamage);
-			}
+
 		}
 
 		void deadCheck()
