@@ -168,6 +168,7 @@ namespace UnityEngine
 		public bool isTrigger, enabled = true;
 		public float radius = 0.5f;
 		internal float size => radius * Math.Max (transform.localScale.x, Math.Max (transform.localScale.y, transform.localScale.z));
+		internal bool Touches (Vector3 centre, float r) => (transform.position - centre).magnitude <= r + size;
 	}
 
 	public class SphereCollider : Collider { }
@@ -212,7 +213,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public static Collider[] OverlapSphere (Vector3 position, float radius, int layerMask) =>
-			Scene.Colliders ().Where (c => (layerMask & 1 << c.gameObject.layer) != 0 && (c.transform.position - position).magnitude <= radius + c.size).ToArray ();
+			Scene.Colliders ().Where (c => (layerMask & 1 << c.gameObject.layer) != 0 && c.Touches (position, radius)).ToArray ();
 	}
 
 	public static class Scene
@@ -250,7 +251,7 @@ namespace UnityEngine
 			foreach (Collider a in cs)
 				foreach (Collider b in cs)
 					if (a.gameObject != b.gameObject && (a.GetComponent<Rigidbody> () ?? b.GetComponent<Rigidbody> ()) != null
-						&& (a.transform.position - b.transform.position).magnitude <= a.size + b.size && now.Add ((a, b)) && !touching.Contains ((a, b))) {
+						&& a.Touches (b.transform.position, b.size) && now.Add ((a, b)) && !touching.Contains ((a, b))) {
 						if (a.isTrigger || b.isTrigger)
 							a.gameObject.Send ("OnTriggerEnter", b);
 						else
