@@ -15,13 +15,6 @@ namespace AIBehaviorExamples
 		public Transform launchPointWeapon;
 		public GameObject particle;
 
-
-		public ExampleAttackComponent()
-		{
-		}
-			
-
-	
 		/// <summary>
 		/// Damage is passed to TakeBlood negated, and the target must carry a PlayerHealth
 		/// component.
