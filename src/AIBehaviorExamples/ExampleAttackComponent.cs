@@ -42,8 +42,7 @@ namespace AIBehaviorExamples
 				// The launch point is aimed at the target so the projectile spawns facing it and
 				// is pushed along that rotation.
 				launchPointWeapon.LookAt(attackData.target);			
-				GameObject ball;
-				ball = (GameObject) GameObject.Instantiate(projectilePrefab,launchPointWeapon.position,launchPointWeapon.rotation);		
+				GameObject.Instantiate(projectilePrefab,launchPointWeapon.position,launchPointWeapon.rotation);		
 			}
 			
 		}
